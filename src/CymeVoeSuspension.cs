@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Keeps this object 0.32 units above the wheel's local height every frame, following the wheel
+/// only on the y axis.
+/// </summary>
+public class CymeVoeSuspension : MonoBehaviour {
+
+	public GameObject wheel;
+	private float number;
+	
+	// Update is called once per frame
+	void Update () {
+		number =  wheel.transform.localPosition.y + 0.32f;
+		transform.localPosition = new Vector3 (transform.localPosition.x, number, transform.localPosition.z);
+		
+	}
+}

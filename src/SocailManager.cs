@@ -1,0 +1,81 @@
+using UnityEngine;
+public class SocailManager : MonoBehaviour {
+
+
+	public GameObject SoundOnBtn;
+	public GameObject SoundOffBtn;
+	public GameObject StartMenuScene;
+	public GameObject ShopScene;
+	public GameObject levelSelectionScene;
+	public GameObject loadingScene;
+
+	// Use this for initialization
+	void Start () {
+	
+		StartMenuScene.SetActive (true);
+		ShopScene.SetActive (false);
+		levelSelectionScene.SetActive (false);
+		loadingScene.SetActive (false);
+		// The flag is set to 1 just before it is read, so every launch starts at full volume.
+		PlayerPrefs.SetInt ("SoundControll", 1);
+		if (PlayerPrefs.GetInt ("SoundControll") == 0) {
+
+			AudioListener.volume = (float)0;
+		} else {
+			AudioListener.volume = (float)1;
+		}
+
+		// Creates the cash key with 0 when it is absent, so later reads find a stored value.
+		if(PlayerPrefs.HasKey("playerCash")){
+
+		} else {
+			PlayerPrefs.SetInt ("playerCash",0);
+		}
+
+		Time.timeScale = 1;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+	}
+
+	/// <summary>
+	/// Each button hides itself and shows the opposite one, and the choice is stored in
+	/// "SoundControll".
+	/// </summary>
+	public void SoundOn(){
+		SoundOnBtn.SetActive (false);
+		SoundOffBtn.SetActive (true);
+
+		PlayerPrefs.SetInt ("SoundControll", 1);
+		AudioListener.volume = (float)1;
+	}
+
+	public void SoundOff(){
+		SoundOffBtn.SetActive (false);
+		SoundOnBtn.SetActive (true);
+
+		PlayerPrefs.SetInt ("SoundControll", 0);
+		AudioListener.volume = (float)0;
+	}
+
+	public void openThisLink(string link){
+		Application.OpenURL (link);
+	}
+
+	public void gotoShop(){
+		ShopScene.SetActive (true);
+		StartMenuScene.SetActive (false);
+	}
+
+	public void getUserName(){
+		// Stores an empty string under "playerName".
+		string str = string.Empty;
+		PlayerPrefs.SetString ("playerName", str);
+	}
+
+	public void quitGame(){
+		Application.Quit();
+	}
+}
