@@ -196,6 +196,7 @@ public class GameManager : MonoBehaviour {
         levelCompleteMenu.SetActive (true);
         cashEarned(PlayerPositionManager.currentLevel);
         isPlayerReached = true;
+        TimeManager.isTimerPaused = true;
         starsRecieved=    mTimeManager.givingStars ();
         showOnStars(starsRecieved);
         savingStartToPrefs(PlayerPositionManager.currentLevel);

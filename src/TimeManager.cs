@@ -35,18 +35,28 @@ public class TimeManager : MonoBehaviour {
     }
 	// Update is called once per frame
 	void Update () {
-		
+		timeText.text = timeFormater (maxTime);
+		if (!isTimerPaused) {
+			maxTime -= Time.deltaTime;
+			if (maxTime <= 0) {
+				maxTime = 0;
+				isTimerPaused = true;
+				mGameManager.timesUp.SetActive (true);
+				mGameManager.levelFailed ();
+			}
+		}
 	}
 
     public int givingStars()
     {
         int count=0;
-        
-        if(maxTime > (maxTime / 2))
+        float levelTime = mCymeVo.levelTimes[PlayerPositionManager.currentLevel];
+
+        if(maxTime > (levelTime / 2))
         {
             count = 3;
         }
-        else if (maxTime <= (maxTime / 2) && maxTime > 20) {
+        else if (maxTime <= (levelTime / 2) && maxTime > 20) {
 			count = 2;
 		}
         else

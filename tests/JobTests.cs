@@ -257,4 +257,41 @@ public class JobTests {
 		Assert.Equal (100, GameManager.PLAYER_CASH);
 		Assert.Equal (100, PlayerPrefs.GetInt ("playerCash"));
 	}
+
+	[Fact]
+	public void TimerHoldsWhilePausedCountsDownAndFailsAtZero () {
+		Race ();
+		Engine.Run (1f);
+		Assert.Equal (120f, TimeManager.maxTime);
+		Assert.Equal ("00:02:00", Text ("Time"));
+		Game.Do ("GameManager.readForGame");
+		Engine.Run (2f);
+		Assert.Equal (118f, TimeManager.maxTime, 2);
+		Assert.StartsWith ("00:01:5", Text ("Time"));
+		Game.Do ("GameManager.pauseGame");
+		float timeLeft = TimeManager.maxTime;
+		Engine.Run (1f);
+		Assert.Equal (timeLeft, TimeManager.maxTime);
+		Game.Do ("GameManager.resumeGame");
+		TimeManager.maxTime = 1f;
+		Engine.Run (1.1f);
+		Assert.Equal (0f, TimeManager.maxTime);
+		Assert.True (Showing ("TimesUp") && Showing ("LevelFailedMenu"));
+		Assert.Equal (0f, Time.timeScale);
+	}
+
+	[Theory]
+	[InlineData (61f, 3)]
+	[InlineData (60f, 2)]
+	[InlineData (20f, 1)]
+	public void StarsFollowTheTimeLeftAndTheClockStops (float timeLeft, int stars) {
+		Race ();
+		Game.Do ("GameManager.readForGame");
+		TimeManager.maxTime = timeLeft;
+		Game.Do ("GameManager.levelComplete");
+		Assert.Equal (stars, PlayerPrefs.GetInt ("levelOneStars"));
+		Assert.Equal (stars, new [] { "Star0", "Star1", "Star2" }.Count (Showing));
+		Engine.Run (1f);
+		Assert.Equal (timeLeft, TimeManager.maxTime);
+	}
 }
