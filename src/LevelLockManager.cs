@@ -112,7 +112,7 @@ public class LevelLockManager : MonoBehaviour {
 	}
 
 	public void backToMain(){
-		Application.LoadLevel("startMenu");
+		Application.LoadLevel("AllScenes");
 	}
 
     void gettingStarValues()

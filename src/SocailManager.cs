@@ -12,10 +12,11 @@ public class SocailManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	
-		StartMenuScene.SetActive (true);
+		// GameManager.Scene is 0 on a return to main; after a restart or next level the race loads again.
+		StartMenuScene.SetActive (GameManager.Scene == 0);
 		ShopScene.SetActive (false);
 		levelSelectionScene.SetActive (false);
-		loadingScene.SetActive (false);
+		loadingScene.SetActive (GameManager.Scene != 0);
 		// The flag is set to 1 just before it is read, so every launch starts at full volume.
 		PlayerPrefs.SetInt ("SoundControll", 1);
 		if (PlayerPrefs.GetInt ("SoundControll") == 0) {

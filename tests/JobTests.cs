@@ -294,4 +294,32 @@ public class JobTests {
 		Engine.Run (1f);
 		Assert.Equal (timeLeft, TimeManager.maxTime);
 	}
+
+	[Fact]
+	public void RestartAndNextLevelComeBackToTheRace () {
+		Race (3);
+		Game.Do ("GameManager.restartGame");
+		Engine.Frame ();
+		Assert.True (Showing ("Loading") && !Showing ("StartMenu"));
+		Engine.Run (2f);
+		Assert.Equal (Game.RaceScene, Engine.sceneName);
+		Assert.Equal ("Level 4: reach the finish before the time runs out.", Text ("Objective"));
+
+		Race (0);
+		Game.Do ("GameManager.nextLevel");
+		Engine.Run (2.1f);
+		Assert.Equal (Game.RaceScene, Engine.sceneName);
+		Assert.Equal ("Level 2: reach the finish before the time runs out.", Text ("Objective"));
+		Assert.Equal (130f, TimeManager.maxTime);
+	}
+
+	[Fact]
+	public void LevelSelectBackToMainShowsTheStartMenu () {
+		Menu ();
+		Find ("LevelSelection").SetActive (true);
+		Game.Do ("LevelLockManager.backToMain");
+		Engine.Frame ();
+		Assert.Equal ("AllScenes", Engine.sceneName);
+		Assert.True (Showing ("StartMenu") && !Showing ("LevelSelection"));
+	}
 }
