@@ -102,10 +102,10 @@ public class LevelLockManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// levelNumber is not used; the level always restarts at index 0.
+	/// levelNumber is the level's index, 0–9, as currentLevel counts.
 	/// </summary>
 	public void startLevel(int levelNumber){
-        PlayerPositionManager.currentLevel = 0;
+        PlayerPositionManager.currentLevel = levelNumber;
 		loadingScene.SetActive (true); 
 		levelSelectionScene.SetActive (false); 
 

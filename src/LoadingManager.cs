@@ -52,7 +52,7 @@ public class LoadingManager : MonoBehaviour {
 	void Update () {
 		loadingSlider.value = asyncOper.progress;
 	
-		if (asyncOper.progress > 1.5f) {
+		if (asyncOper.progress > 0.5f) {
 			AlmostReady ();
 		}
 

@@ -117,12 +117,13 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void LoadingBringsTheRaceInAfterActivation () {
+	public void LoadingSaysAlmostReadyAndBringsTheRaceInAfterActivation () {
 		Menu ();
 		Game.Do ("SelectionManager.vehiclesSelection 0");
 		Engine.Run (1f);
 		Assert.Equal ("AllScenes", Engine.sceneName);
 		Assert.Equal (0.9f, Find ("LoadingSlider").GetComponent<Slider> ().value, 3);
+		Assert.Equal ("Almost Ready", Text ("LoadingText"));
 		Engine.Run (0.5f);
 		Assert.Equal (Game.RaceScene, Engine.sceneName);
 	}
@@ -321,5 +322,17 @@ public class JobTests {
 		Engine.Frame ();
 		Assert.Equal ("AllScenes", Engine.sceneName);
 		Assert.True (Showing ("StartMenu") && !Showing ("LevelSelection"));
+	}
+
+	[Fact]
+	public void LevelSelectStartsTheChosenLevel () {
+		Menu ();
+		Find ("LevelSelection").SetActive (true);
+		Game.Do ("LevelLockManager.startLevel 4");
+		Assert.True (Showing ("Loading") && !Showing ("LevelSelection"));
+		Engine.Run (2f);
+		Assert.Equal (Game.RaceScene, Engine.sceneName);
+		Assert.True (Showing ("LevelItem4"));
+		Assert.Equal ("Level 5: reach the finish before the time runs out.", Text ("Objective"));
 	}
 }
