@@ -133,7 +133,6 @@ namespace UnityEngine {
 	}
 
 	public struct Quaternion {
-		public float x, y, z, w;
 	}
 
 	public struct Color {
@@ -157,7 +156,6 @@ namespace UnityEngine {
 		static Dictionary<string, object> keys = new Dictionary<string, object> ();
 
 		public static int GetInt (string key) { return keys.TryGetValue (key, out object value) && value is int number ? number : 0; }
-		public static string GetString (string key) { return keys.TryGetValue (key, out object value) ? value as string ?? "" : ""; }
 		public static void SetInt (string key, int value) { keys [key] = value; }
 		public static void SetString (string key, string value) { keys [key] = value; }
 		public static bool HasKey (string key) { return keys.ContainsKey (key); }
@@ -169,9 +167,9 @@ namespace UnityEngine {
 
 	public class AudioSource : Component {
 		public AudioClip clip;
-		public bool isPlaying;
 
-		public void Play () { isPlaying = true; }
+		/// <summary>No sound here: the clip is only kept.</summary>
+		public void Play () { }
 	}
 
 	public static class AudioListener {

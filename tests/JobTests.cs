@@ -100,7 +100,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void LevelSelectLocksLevelsAndShowsStars () {
+	public void LevelSelectLocksLevelsShowsStarsAndGoesBack () {
 		Launch ();
 		PlayerPrefs.SetInt ("levelTwo", 1);
 		PlayerPrefs.SetInt ("levelOneStars", 2);
@@ -114,6 +114,11 @@ public class JobTests {
 		Assert.False (Showing ("Level2Star0"));
 		Game.Do ("LevelLockManager.backToShop");
 		Assert.True (Showing ("Shop") && !Showing ("LevelSelection"));
+		Find ("LevelSelection").SetActive (true);
+		Game.Do ("LevelLockManager.backToMain");
+		Engine.Frame ();
+		Assert.Equal ("AllScenes", Engine.sceneName);
+		Assert.True (Showing ("StartMenu") && !Showing ("LevelSelection") && !Showing ("Shop"));
 	}
 
 	[Fact]
@@ -312,16 +317,6 @@ public class JobTests {
 		Assert.Equal (Game.RaceScene, Engine.sceneName);
 		Assert.Equal ("Level 2: reach the finish before the time runs out.", Text ("Objective"));
 		Assert.Equal (130f, TimeManager.maxTime);
-	}
-
-	[Fact]
-	public void LevelSelectBackToMainShowsTheStartMenu () {
-		Menu ();
-		Find ("LevelSelection").SetActive (true);
-		Game.Do ("LevelLockManager.backToMain");
-		Engine.Frame ();
-		Assert.Equal ("AllScenes", Engine.sceneName);
-		Assert.True (Showing ("StartMenu") && !Showing ("LevelSelection"));
 	}
 
 	[Fact]
