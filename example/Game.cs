@@ -11,7 +11,6 @@ using UnityEngine.UI;
 public static class Game {
 
 	public const string RaceScene = "Race";
-	static List<GameObject> watched = new List<GameObject> ();
 
 	static void Main () {
 		Boot ();
@@ -50,7 +49,7 @@ public static class Game {
 	}
 
 	static void Show () {
-		List<GameObject> live = watched.Where (o => o && o.activeInHierarchy).ToList ();
+		List<GameObject> live = Engine.objects.Where (o => o.activeInHierarchy).ToList ();
 		Console.WriteLine ("scene " + Engine.sceneName + ", time scale " + Time.timeScale + ", cash " + PlayerPrefs.GetInt ("playerCash") + ", volume " + AudioListener.volume);
 		Console.WriteLine ("  showing: " + string.Join (" ", live.GroupBy (o => o.name).Select (g => g.Count () > 1 ? g.Key + " x" + g.Count () : g.Key)));
 		foreach (GameObject shown in live) {
@@ -72,7 +71,6 @@ public static class Game {
 		made.SetActive (active);
 		if (parent != null)
 			made.transform.parent = parent.transform;
-		watched.Add (made);
 		return made;
 	}
 

@@ -221,7 +221,7 @@ namespace UnityEngine {
 		public static bool quit;
 		public static string sceneName;
 		internal static int pending = -1;
-		internal static List<GameObject> objects = new List<GameObject> ();
+		public static List<GameObject> objects = new List<GameObject> ();
 		internal static List<(MonoBehaviour owner, string method, float time)> invokes = new List<(MonoBehaviour, string, float)> ();
 		internal static List<(MonoBehaviour owner, IEnumerator routine)> routines = new List<(MonoBehaviour, IEnumerator)> ();
 		internal static List<AsyncOperation> loads = new List<AsyncOperation> ();
