@@ -165,7 +165,8 @@ public static class Game {
 		game.onStars = Many ("Star", 3, game.levelCompleteMenu, true);
 		game.cashEarn = Add<Text> ("CashEarned", game.levelCompleteMenu);
 		game.timesUp = Make ("TimesUp", canvas);
-		game.checkpoints = Enumerable.Range (0, 36).Select (i => Make ("Checkpoint", null, false)).ToArray ();
+		for (int i = 0; i < game.checkpoints.Length; i++)
+			game.checkpoints[i] = Make ("Checkpoint", null, false);
 		game.SettingManu = Make ("Settings", canvas, false);
 		game.MusicOnBtn = Make ("MusicOnBtn", game.SettingManu);
 		game.MusicOffBtn = Make ("MusicOffBtn", game.SettingManu, false);

@@ -33,7 +33,7 @@ public class GameManager : MonoBehaviour {
     /// written back to that key at once.
     /// </summary>
     public static int PLAYER_CASH;
-    public GameObject[] checkpoints = new GameObject[35];
+    public GameObject[] checkpoints = new GameObject[36];
 
 	public GameObject pauseMenu;
 	public GameObject levelFailedMenu;
@@ -228,42 +228,42 @@ public class GameManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Maps level index 0–9 to its star key; other indices write nothing. The keys must match those
-    /// read in LevelLockManager.gettingStarValues.
+    /// Maps level index 0–9 to its star key, keeping the best count; other indices write nothing.
+    /// The keys must match those read in LevelLockManager.gettingStarValues.
     /// </summary>
     void savingStartToPrefs(int number)
     {
             switch (number)
             {
                 case 0:
-                    PlayerPrefs.SetInt("levelOneStars", starsRecieved);
+                    PlayerPrefs.SetInt("levelOneStars", Mathf.Max(starsRecieved, PlayerPrefs.GetInt("levelOneStars")));
                     break;
                 case 1:
-                    PlayerPrefs.SetInt("levelTwoStars", starsRecieved);
+                    PlayerPrefs.SetInt("levelTwoStars", Mathf.Max(starsRecieved, PlayerPrefs.GetInt("levelTwoStars")));
                     break;
                 case 2:
-                    PlayerPrefs.SetInt("levelThreeStars", starsRecieved);
+                    PlayerPrefs.SetInt("levelThreeStars", Mathf.Max(starsRecieved, PlayerPrefs.GetInt("levelThreeStars")));
                     break;
                 case 3:
-                    PlayerPrefs.SetInt("levelFourStars", starsRecieved);
+                    PlayerPrefs.SetInt("levelFourStars", Mathf.Max(starsRecieved, PlayerPrefs.GetInt("levelFourStars")));
                     break;
                 case 4:
-                    PlayerPrefs.SetInt("levelFiveStars", starsRecieved);
+                    PlayerPrefs.SetInt("levelFiveStars", Mathf.Max(starsRecieved, PlayerPrefs.GetInt("levelFiveStars")));
                     break;
                 case 5:
-                    PlayerPrefs.SetInt("levelSixStars", starsRecieved);
+                    PlayerPrefs.SetInt("levelSixStars", Mathf.Max(starsRecieved, PlayerPrefs.GetInt("levelSixStars")));
                     break;
                 case 6:
-                    PlayerPrefs.SetInt("levelSevenStars", starsRecieved);
+                    PlayerPrefs.SetInt("levelSevenStars", Mathf.Max(starsRecieved, PlayerPrefs.GetInt("levelSevenStars")));
                     break;
                 case 7:
-                    PlayerPrefs.SetInt("levelEightStars", starsRecieved);
+                    PlayerPrefs.SetInt("levelEightStars", Mathf.Max(starsRecieved, PlayerPrefs.GetInt("levelEightStars")));
                     break;
                 case 8:
-                    PlayerPrefs.SetInt("levelNineStars", starsRecieved);
+                    PlayerPrefs.SetInt("levelNineStars", Mathf.Max(starsRecieved, PlayerPrefs.GetInt("levelNineStars")));
                     break;
                 case 9:
-                    PlayerPrefs.SetInt("levelTenStars", starsRecieved);
+                    PlayerPrefs.SetInt("levelTenStars", Mathf.Max(starsRecieved, PlayerPrefs.GetInt("levelTenStars")));
                     break;
                 default:
                     break;
@@ -360,32 +360,39 @@ public class GameManager : MonoBehaviour {
         switch (number)
         {
             case 0:
-                cashEarn.text = "Cash Earned " + (PLAYER_CASH += 200);
+                cashEarn.text = "Cash Earned " + 200;
+                PLAYER_CASH += 200;
                 PlayerPrefs.SetInt("playerCash", PLAYER_CASH);
                 Debug.Log(PLAYER_CASH);
                 break;
             case 1:
-                cashEarn.text = "Cash Earned " + (PLAYER_CASH += 2000);
+                cashEarn.text = "Cash Earned " + 2000;
+                PLAYER_CASH += 2000;
                 PlayerPrefs.SetInt("playerCash", PLAYER_CASH);
                 break;
             case 2:
-                cashEarn.text = "Cash Earned " + (PLAYER_CASH += 3000);
+                cashEarn.text = "Cash Earned " + 3000;
+                PLAYER_CASH += 3000;
                 PlayerPrefs.SetInt("playerCash", PLAYER_CASH);
                 break;
             case 3:
-                cashEarn.text = "Cash Earned " + (PLAYER_CASH += 4000);
+                cashEarn.text = "Cash Earned " + 4000;
+                PLAYER_CASH += 4000;
                 PlayerPrefs.SetInt("playerCash", PLAYER_CASH);
                 break;
             case 4:
-                cashEarn.text = "Cash Earned " + (PLAYER_CASH += 5000);
+                cashEarn.text = "Cash Earned " + 5000;
+                PLAYER_CASH += 5000;
                 PlayerPrefs.SetInt("playerCash", PLAYER_CASH);
                 break;
             case 5:
-                cashEarn.text = "Cash Earned " + (PLAYER_CASH += 6000);
+                cashEarn.text = "Cash Earned " + 6000;
+                PLAYER_CASH += 6000;
                 PlayerPrefs.SetInt("playerCash", PLAYER_CASH);
                 break;
             case 6:
-                cashEarn.text = "Cash Earned " + (PLAYER_CASH += 7000);
+                cashEarn.text = "Cash Earned " + 7000;
+                PLAYER_CASH += 7000;
                 PlayerPrefs.SetInt("playerCash", PLAYER_CASH);
                 break;
             case 7:

@@ -17,8 +17,10 @@ public class SocailManager : MonoBehaviour {
 		ShopScene.SetActive (false);
 		levelSelectionScene.SetActive (false);
 		loadingScene.SetActive (GameManager.Scene != 0);
-		// The flag is set to 1 just before it is read, so every launch starts at full volume.
-		PlayerPrefs.SetInt ("SoundControll", 1);
+		// The first launch stores 1, so sound is on until the player turns it off.
+		if (!PlayerPrefs.HasKey ("SoundControll")) {
+			PlayerPrefs.SetInt ("SoundControll", 1);
+		}
 		if (PlayerPrefs.GetInt ("SoundControll") == 0) {
 
 			AudioListener.volume = (float)0;

@@ -148,6 +148,10 @@ namespace UnityEngine {
 		public static float timeScale = 1, deltaTime, time;
 	}
 
+	public static class Mathf {
+		public static int Max (int a, int b) { return Math.Max (a, b); }
+	}
+
 	public static class Debug {
 		public static void Log (object message) { Console.WriteLine (message); }
 	}

@@ -205,7 +205,7 @@ public class JobTests {
 		Game.Do ("GameManager.readForGame");
 		Game.Do ("GameManager.levelComplete");
 		Assert.Equal (3500, PlayerPrefs.GetInt ("playerCash"));
-		Assert.Equal ("Cash Earned 3500", Text ("CashEarned"));
+		Assert.Equal ("Cash Earned 3000", Text ("CashEarned"));
 		Assert.Equal (3, PlayerPrefs.GetInt ("levelThreeStars"));
 		Assert.True (Showing ("Star0") && Showing ("Star1") && Showing ("Star2"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("levelFour"));
