@@ -11,7 +11,6 @@ public class SelectionManager : MonoBehaviour {
 	public GameObject Loading; 
 	public string levelName;
 	private void Awake(){
-		int tempInt = PlayerPrefs.GetInt ("playerCash");
 		Time.timeScale = 1;
 	}
 
@@ -72,8 +71,7 @@ public class SelectionManager : MonoBehaviour {
 	
 		// Moving right from 3 wraps to 0, so vehicles and descriptions need at least four entries.
 		if (index >= 3) {
-			index=-1;
-			index++;
+			index = 0;
 		} else {
 			index ++;
 		}

@@ -23,9 +23,9 @@ public class SocailManager : MonoBehaviour {
 		}
 		if (PlayerPrefs.GetInt ("SoundControll") == 0) {
 
-			AudioListener.volume = (float)0;
+			AudioListener.volume = 0f;
 		} else {
-			AudioListener.volume = (float)1;
+			AudioListener.volume = 1f;
 		}
 
 		// Creates the cash key with 0 when it is absent, so later reads find a stored value.
@@ -52,7 +52,7 @@ public class SocailManager : MonoBehaviour {
 		SoundOffBtn.SetActive (true);
 
 		PlayerPrefs.SetInt ("SoundControll", 1);
-		AudioListener.volume = (float)1;
+		AudioListener.volume = 1f;
 	}
 
 	public void SoundOff(){
@@ -60,7 +60,7 @@ public class SocailManager : MonoBehaviour {
 		SoundOnBtn.SetActive (true);
 
 		PlayerPrefs.SetInt ("SoundControll", 0);
-		AudioListener.volume = (float)0;
+		AudioListener.volume = 0f;
 	}
 
 	public void openThisLink(string link){
@@ -74,8 +74,7 @@ public class SocailManager : MonoBehaviour {
 
 	public void getUserName(){
 		// Stores an empty string under "playerName".
-		string str = string.Empty;
-		PlayerPrefs.SetString ("playerName", str);
+		PlayerPrefs.SetString ("playerName", string.Empty);
 	}
 
 	public void quitGame(){

@@ -7,7 +7,6 @@ public class TimeManager : MonoBehaviour {
     public static float maxTime = 120f;
     public GameManager mGameManager;
     public Text timeText;
-    string str;
 
     /// <summary>
     /// Starts as true, so the timer stays paused until the objective panel is dismissed.
@@ -72,7 +71,6 @@ public class TimeManager : MonoBehaviour {
     string timeFormater(float time)
     {
         System.TimeSpan t = System.TimeSpan.FromSeconds(time);
-        str = string.Format("{0:D2}:{1:D2}:{2:D2}",t.Hours, t.Minutes, t.Seconds);
-        return str;
+        return string.Format("{0:D2}:{1:D2}:{2:D2}",t.Hours, t.Minutes, t.Seconds);
     }
 }

@@ -11,7 +11,6 @@ public class TruckSwitchManager : MonoBehaviour {
 	public GameObject p5;
 	Transform pelvis;
 	void Awake () {
-		BikeCamera tempbike = FindObjectOfType<BikeCamera> ();
 		// CarCam must carry a BikeCamera, or the nowIn methods fail when they assign target.
 		mainCam = CarCam.transform.GetComponent<BikeCamera> ();
 	}
