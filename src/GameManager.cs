@@ -189,7 +189,7 @@ public class GameManager : MonoBehaviour {
 
 	/// <summary>
 	/// Cash is credited before the menu text is read. Stars are stored in starsRecieved before
-	/// savingStartToPrefs, which writes that field rather than taking a parameter.
+	/// savingStarsToPrefs, which writes that field rather than taking a parameter.
 	/// </summary>
 	public void levelComplete(){
         ConsoliAds.Instance.ShowInterstitial(0);
@@ -199,7 +199,7 @@ public class GameManager : MonoBehaviour {
         TimeManager.isTimerPaused = true;
         starsRecieved=    mTimeManager.givingStars ();
         showOnStars(starsRecieved);
-        savingStartToPrefs(PlayerPositionManager.currentLevel);
+        savingStarsToPrefs(PlayerPositionManager.currentLevel);
         unlockLevels(PlayerPositionManager.currentLevel);
         
 		}
@@ -231,7 +231,7 @@ public class GameManager : MonoBehaviour {
     /// Maps level index 0–9 to its star key, keeping the best count; other indices write nothing.
     /// The keys must match those read in LevelLockManager.gettingStarValues.
     /// </summary>
-    void savingStartToPrefs(int number)
+    void savingStarsToPrefs(int number)
     {
             switch (number)
             {

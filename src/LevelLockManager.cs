@@ -32,7 +32,7 @@ public class LevelLockManager : MonoBehaviour {
 	int levelTenStars;
 
 	int levelTwo;
-	int levelThere;
+	int levelThree;
 	int levelFour;
 	int levelFive;
 	int levelSix;
@@ -58,7 +58,7 @@ public class LevelLockManager : MonoBehaviour {
 	/// </summary>
 	void Awake () {
 		levelTwo = PlayerPrefs.GetInt ("levelTwo");
-		levelThere = PlayerPrefs.GetInt ("levelThere");
+		levelThree = PlayerPrefs.GetInt ("levelThere");
 		levelFour = PlayerPrefs.GetInt ("levelFour");
 		levelFive = PlayerPrefs.GetInt ("levelFive");
 		levelSix = PlayerPrefs.GetInt ("levelSix");
@@ -71,7 +71,7 @@ public class LevelLockManager : MonoBehaviour {
 
 	void Start(){
 		levelLocks [0] = levelTwo;
-		levelLocks [1] = levelThere;
+		levelLocks [1] = levelThree;
 		levelLocks [2] = levelFour;
 		levelLocks [3] = levelFive;
 		levelLocks [4] = levelSix;

@@ -23,9 +23,9 @@ public class TruckSwitchManager : MonoBehaviour {
 	/// Indices 0–3 map to p1, p3, p4 and p5. Any other value keeps all vehicles and leaves the
 	/// camera target unchanged.
 	/// </summary>
-	public void switchManager(int levelNumber){
+	public void switchManager(int truckIndex){
 	
-		switch (levelNumber)
+		switch (truckIndex)
 		{
 			case 0:
 				nowInP1();
